@@ -220,11 +220,12 @@ namespace System.Data.Objects
                 using (var command = store.CreateCommand())
                 {
                     command.CommandText = "SELECT * FROM " + entitySetName;
+                    var properties = ObjectContext.ScalarProperties(typeof(TEntity));
                     using (var reader = command.ExecuteReader())
                         while (reader.Read())
                         {
                             var entity = Activator.CreateInstance<TEntity>();
-                            foreach (var property in ObjectContext.ScalarProperties(typeof(TEntity)))
+                            foreach (var property in properties)
                             {
                                 var value = reader[property.Name];
                                 if (value != DBNull.Value)
