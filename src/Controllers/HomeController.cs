@@ -17,16 +17,17 @@ namespace MvcListViewEditing.Controllers
 
         public ActionResult Read()
         {
-            var context = new NorthwindEntities();
-
-            var product = context.Products.Select(p => new
+            using (var context = new NorthwindEntities())
             {
-                p.ProductID,
-                p.ProductName,
-                p.Discontinued
-            });
+                var product = context.Products.Select(p => new
+                {
+                    p.ProductID,
+                    p.ProductName,
+                    p.Discontinued
+                }).ToList();
 
-            return Json(product);
+                return Json(product);
+            }
         }
 
         /// <summary>
