@@ -19,14 +19,14 @@ namespace MvcListViewEditing.Controllers
         {
             using (var context = new NorthwindEntities())
             {
-                var product = context.Products.Select(p => new
+                var products = context.Products.Select(p => new
                 {
                     p.ProductID,
                     p.ProductName,
                     p.Discontinued
                 }).ToList();
 
-                return Json(product);
+                return Json(products);
             }
         }
 
