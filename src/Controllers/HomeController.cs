@@ -37,8 +37,7 @@ namespace MvcListViewEditing.Controllers
         {
             if (ModelState.IsValid)
             {
-                var context = new NorthwindEntities();
-                try
+                using (var context = new NorthwindEntities())
                 {
                     // Attaching puts the posted product in the Unchanged state under its key, so
                     // SaveChanges writes only the two properties marked next and leaves the rest
@@ -48,11 +47,6 @@ namespace MvcListViewEditing.Controllers
                     entry.SetModifiedProperty("ProductName");
                     entry.SetModifiedProperty("Discontinued");
                     context.SaveChanges();
-                }
-                finally
-                {
-                    if (context != null)
-                        context.Dispose();
                 }
             }
 
